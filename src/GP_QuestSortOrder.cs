@@ -1,0 +1,8 @@
+/// <summary>
+/// SORT_ORDER_RECENTLY_UPDATED_FIRST is 0 and therefore the default.
+/// </summary>
+public enum GP_QuestSortOrder
+{
+	SORT_ORDER_RECENTLY_UPDATED_FIRST = 0,
+	SORT_ORDER_ENDING_SOON_FIRST = 1
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Reliable 0, Unreliable 1, the same numbers as GP_RTM_PackageType.
+/// </summary>
+public enum GP_RTM_MessageType
+{
+	Reliable,
+	Unreliable
+}

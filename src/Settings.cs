@@ -15,7 +15,7 @@ public class Settings : MonoBehaviour {
 	private void Start () 
 	{
 		username.text = PlayerPrefs.GetString("Name");
-		soundon.isOn = bool.Parse(PlayerPrefs.GetString("Sound"));
+		soundon.isOn = !PlayerPrefs.HasKey("Sound") || bool.Parse(PlayerPrefs.GetString("Sound"));
 		
 		//Difficulty-Key doesn´t exist: set left
 		if(PlayerPrefs.HasKey("Difficulty") && PlayerPrefs.GetInt("Difficulty") == 1)

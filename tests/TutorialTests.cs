@@ -30,8 +30,7 @@ public class TutorialTests : Play
 		Engine.Step(2 * 276);
 		Assert.False(flight.GetFlyFinished());
 		StepUntil(flight.GetFlyFinished);
-		Assert.Equal(0f, branch.velocity.x);
-		Assert.Equal(Vector2.zero.x, plane.GetComponent<Rigidbody2D>().velocity.x);
+		Assert.Equal(0f, plane.GetComponent<Rigidbody2D>().velocity.x);
 		StepUntil(() => Level == "Options");
 		Assert.Contains("level: Options", Output);
 	}

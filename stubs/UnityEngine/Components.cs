@@ -38,8 +38,8 @@ namespace UnityEngine
 			{
 				foreach (GameObject gameObject in Engine.objects)
 				{
-					if (gameObject.tag == "MainCamera" && gameObject.activeInHierarchy && gameObject.GetComponent<Camera>() != null)
-						return gameObject.GetComponent<Camera>();
+					Camera camera = gameObject.GetComponent<Camera>();
+					if (camera != null && gameObject.tag == "MainCamera" && gameObject.activeInHierarchy) return camera;
 				}
 				return null;
 			}

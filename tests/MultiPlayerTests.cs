@@ -63,13 +63,17 @@ public class MultiPlayerTests : Play
 		Assert.Equal("ThisPhone\nPixel\n", TextOf("Device"));
 		Assert.True(Button("StartGame").interactable);
 
+		Run("peer join " + Other + " Nokia", "peer join 22:22:33:44:55:66 Moto Cy", "step 60");
+		Assert.Equal("Player1\nBob\nPlayer3\nCy\n", TextOf("Username"));
+		Run("peer join 33:22:33:44:55:66 Sony Dan");
+		Assert.Contains("this phone is not listening", Output);
+
 		Run("press StartGame", "step 2");
-		Assert.Contains(@"rpc Others: RPCLobby_StartGame(Player1\nBob\n, 2)", Output);
+		Assert.Contains(@"rpc Others: RPCLobby_StartGame(Player1\nBob\nPlayer3\nCy\n, 4)", Output);
 		Assert.Equal("MultiPlayer_Game", Level);
 		Assert.NotNull(GameObject.Find("NetworkView"));
-		Assert.Equal("Player1\nBob\n", TextOf("Username"));
-		Assert.True(Get<Image>("Life6").enabled);
-		Assert.False(Get<Image>("Life7").enabled);
+		Assert.Equal("Player1\nBob\nPlayer3\nCy\n", TextOf("Username"));
+		Assert.True(Get<Image>("Life12").enabled);
 	}
 
 	[Fact]

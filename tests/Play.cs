@@ -6,8 +6,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts the example's app in MainMenu, with its output captured.</summary>
-public abstract class Play
+/// <summary>
+/// Each test starts the example's app in MainMenu, with its output captured. A test fails when a
+/// script threw an exception, which the engine prints and goes on.
+/// </summary>
+public abstract class Play : IDisposable
 {
 	readonly StringWriter output = new StringWriter();
 
@@ -16,6 +19,11 @@ public abstract class Play
 		Engine.Out = output;
 		Scenes.Start();
 		Engine.Step();
+	}
+
+	public void Dispose()
+	{
+		Assert.DoesNotContain("exception in ", Output);
 	}
 
 	protected string Output => output.ToString();

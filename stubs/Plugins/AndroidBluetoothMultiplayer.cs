@@ -116,11 +116,12 @@ namespace LostPolygon.AndroidBluetoothMultiplayer
 			else ConnectionToServerFailed?.Invoke(device);
 		}
 
-		/// <summary>Another phone connects to this one; only while it listens.</summary>
+		/// <summary>Another phone connects to this one; only while it listens. Answers whether it was let in.</summary>
 		public static bool ClientJoins(BluetoothDevice device)
 		{
-			if (listening) ClientConnected?.Invoke(device);
-			return listening;
+			bool letIn = listening;
+			if (letIn) ClientConnected?.Invoke(device);
+			return letIn;
 		}
 
 		public static void ClientLeaves(BluetoothDevice device)

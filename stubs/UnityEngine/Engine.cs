@@ -186,7 +186,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Calls a script's method by name, private ones included, as Unity sends a message. The
-		/// arguments are converted to the method's parameter types; missing ones are defaults.
+		/// arguments are converted to the method's parameter types; missing ones are defaults. An
+		/// exception is printed on one line, as Unity logs it, and the frame goes on.
 		/// </summary>
 		internal static void Call(Component component, string name, params object[] args)
 		{
@@ -197,19 +198,26 @@ namespace UnityEngine
 				methods[(type, name)] = method;
 			}
 			if (method == null) return;
-			ParameterInfo[] parameters = method.GetParameters();
-			object[] values = new object[parameters.Length];
-			for (int i = 0; i < parameters.Length; i++)
+			try
 			{
-				Type parameterType = parameters[i].ParameterType;
-				if (i >= args.Length)
-					values[i] = parameterType.IsValueType ? Activator.CreateInstance(parameterType) : null;
-				else if (args[i] == null || parameterType.IsInstanceOfType(args[i]))
-					values[i] = args[i];
-				else
-					values[i] = Convert.ChangeType(args[i], parameterType, CultureInfo.InvariantCulture);
+				ParameterInfo[] parameters = method.GetParameters();
+				object[] values = new object[parameters.Length];
+				for (int i = 0; i < parameters.Length; i++)
+				{
+					Type parameterType = parameters[i].ParameterType;
+					if (i >= args.Length)
+						values[i] = parameterType.IsValueType ? Activator.CreateInstance(parameterType) : null;
+					else if (args[i] == null || parameterType.IsInstanceOfType(args[i]))
+						values[i] = args[i];
+					else
+						values[i] = Convert.ChangeType(args[i], parameterType, CultureInfo.InvariantCulture);
+				}
+				method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, values, null);
 			}
-			method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, values, null);
+			catch (Exception exception)
+			{
+				Out.WriteLine("exception in " + type.Name + "." + name + ": " + exception.GetType().Name + ": " + exception.Message.Replace("\n", " ").Replace("\r", ""));
+			}
 		}
 
 		/// <summary>A value as the engine prints it: floats short, newlines as \n.</summary>

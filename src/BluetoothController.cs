@@ -56,7 +56,10 @@ public static class BluetoothController {
 	//Initialize
 	public static void InitializeBluetooth(){
 		// Handlers are subscribed before Initialize so that adapter events raised during it are
-		// caught.
+		// caught. Each is removed first, so that it is subscribed once however often this runs.
+		AndroidBluetoothMultiplayer.AdapterEnabled -= HandleAdapterEnabled;
+        	AndroidBluetoothMultiplayer.AdapterEnableFailed -= HandleAdapterEnableFailed;
+       		AndroidBluetoothMultiplayer.AdapterDisabled -= HandleAdapterDisabled;
 		AndroidBluetoothMultiplayer.AdapterEnabled += HandleAdapterEnabled;
         	AndroidBluetoothMultiplayer.AdapterEnableFailed += HandleAdapterEnableFailed;
        		AndroidBluetoothMultiplayer.AdapterDisabled += HandleAdapterDisabled;
@@ -75,6 +78,7 @@ public static class BluetoothController {
 		
 		AndroidBluetoothMultiplayer.ListeningStarted += HandleListeningStarted;
        		AndroidBluetoothMultiplayer.ListeningStopped += HandleListeningStopped;
+            	AndroidBluetoothMultiplayer.ClientDisconnected += HandleClientDisconnected;
             	AndroidBluetoothMultiplayer.DiscoverabilityEnabled += HandleDiscoverabilityEnabled;
             	AndroidBluetoothMultiplayer.DiscoverabilityEnableFailed += HandleDiscoverabilityEnableFailed;
 
@@ -95,6 +99,8 @@ public static class BluetoothController {
         	AndroidBluetoothMultiplayer.ListeningStopped -= HandleListeningStopped;
         	AndroidBluetoothMultiplayer.DiscoverabilityEnabled -= HandleDiscoverabilityEnabled;
         	AndroidBluetoothMultiplayer.DiscoverabilityEnableFailed -= HandleDiscoverabilityEnableFailed;
+        	AndroidBluetoothMultiplayer.ClientConnected -= HandleClientConnected;
+        	AndroidBluetoothMultiplayer.ClientDisconnected -= HandleClientDisconnected;
 		
 		AndroidBluetoothMultiplayer.ConnectedToServer -= HandleConnectedToServer;
         	AndroidBluetoothMultiplayer.ConnectionToServerFailed -= HandleConnectionToServerFailed;
@@ -123,7 +129,7 @@ public static class BluetoothController {
 	}
 	
 	/// <summary>
-	/// An address not found leaves index 0, the host slot, which never gets an inserted name.
+	/// An address not found leaves index 0, the host slot, whose name is never set here.
 	/// Default names are "Player" plus index+1. Setting i to 10 ends the loop, since at most four
 	/// devices are held.
 	/// </summary>
@@ -139,13 +145,15 @@ public static class BluetoothController {
 			name = "Player" + (index+1).ToString();
 		}
 		if (index != 0){
-			connected_names.Insert(index,name);
+			connected_names[index] = name;
 		}
 	}
 	
 	public static void StartGame(){
-		// Listening stops first so that no device joins once the match starts.
+		// Listening stops first so that no device joins once the match starts, and the device list
+		// stays as it is during the match.
 		AndroidBluetoothMultiplayer.StopListening();
+		AndroidBluetoothMultiplayer.ClientDisconnected -= HandleClientDisconnected;
 		String names = String.Empty;
 		// Every name is followed by a newline, for example "Player1\nPlayer2\n".
 		foreach (String str in GetNames()){
@@ -257,12 +265,10 @@ public static class BluetoothController {
 
         private static void HandleListeningStopped() {
 		AndroidBluetoothMultiplayer.ClientConnected -= HandleClientConnected;
-            	AndroidBluetoothMultiplayer.ClientDisconnected -= HandleClientDisconnected;
         }
 
         private static void HandleListeningStarted() {
             AndroidBluetoothMultiplayer.ClientConnected += HandleClientConnected;
-            AndroidBluetoothMultiplayer.ClientDisconnected += HandleClientDisconnected;
 			
 			// The Unity server accepts as many connections as the Bluetooth limit, without NAT.
 			Network.InitializeServer(Bluetooth_Connections, Bluetooth_Port, false);
@@ -278,7 +284,7 @@ public static class BluetoothController {
 			if(PlayerPrefs.GetString("Name") == string.Empty && !connected_names.Contains("Player1")){
 				connected_names.Add("Player1");
 			}
-			else if(!connected_names.Contains(PlayerPrefs.GetString("Name"))){
+			else if(PlayerPrefs.GetString("Name") != string.Empty && !connected_names.Contains(PlayerPrefs.GetString("Name"))){
 				connected_names.Add(PlayerPrefs.GetString("Name"));
 			}
         }
@@ -301,6 +307,8 @@ public static class BluetoothController {
 			// devices, host included.
 			if (!connected_devices.Contains(obj)){
 				connected_devices.Add(obj);
+				// Its name is the default until the device sends one, so that names and devices share indices.
+				connected_names.Add("Player" + connected_devices.Count.ToString());
 				if (connected_devices.Count >= Bluetooth_Connections){
 					AndroidBluetoothMultiplayer.StopListening();
 				}

@@ -156,7 +156,7 @@ public class Networkview_Script : MonoBehaviour
 		}
 		else
 		{
-			UpdateLifes(BluetoothController.GetMyMacAddress(), lifes);
+			UpdateLifes(BluetoothController.GetMyMacAddress(), lifes, false);
 		}
 	}
 
@@ -164,7 +164,7 @@ public class Networkview_Script : MonoBehaviour
 
 
 	//Host only method, checks the new lifes-data and updates all players and chekcs game_won and next_plane
-	private void UpdateLifes(string Address, int lifes)
+	private void UpdateLifes(string Address, int lifes, bool has_left)
 	{
 		int index = 0;
 		for(int i = 0; i<BluetoothController.GetDevices().Count; i++) //Get the player index by Address
@@ -226,8 +226,8 @@ public class Networkview_Script : MonoBehaviour
 
 			nw_view.RPC ("RPCGame_PlayerHasWon", RPCMode.AllBuffered, BluetoothController.GetDevices()[index_last_player].Address);
 		}
-		//Else send the plane to the next player
-		else if(index_last_player == player_plane_position && player_lifes[player_plane_position] <= 0)
+		//Else send the plane to the next player if its player has left; one who lost his last life sends the end of his flight himself
+		else if(has_left && index == player_plane_position && player_lifes[player_plane_position] <= 0)
 		{
 			SendPlaneToNext(last_plane_y, last_plane_speed);
 		}
@@ -356,7 +356,7 @@ public class Networkview_Script : MonoBehaviour
 	{
 		if(isHost)
 		{
-			UpdateLifes(address, lifes);
+			UpdateLifes(address, lifes, false);
 		}
 	}
 
@@ -462,7 +462,12 @@ public class Networkview_Script : MonoBehaviour
 	{
 		if(isHost)
 		{
-			UpdateLifes(BluetoothController.GetDevices()[player_ip_address.IndexOf(player.ipAddress)].Address, 0);
+			UpdateLifes(BluetoothController.GetDevices()[player_ip_address.IndexOf(player.ipAddress)].Address, 0, true);
+			//In the Lobby the player's device is removed too, so both lists keep the same index
+			if(player_lifes == null)
+			{
+				player_ip_address.Remove(player.ipAddress);
+			}
 		}
 	}
 }

@@ -37,7 +37,7 @@ public class Tree : MonoBehaviour
         Vector3 tmp_vec = Input.GetTouch(0).position;
         tmp_vec.z = 1;
         var vec = camra.ScreenToWorldPoint(tmp_vec);
-        position = new Vector3(position.x, vec.y, position.x);
+        position = new Vector3(position.x, vec.y, position.z);
 
 		//Set Limits: -2 and -4.5
 		if(position.y > -2f)

@@ -1,3 +1,4 @@
+using System.Linq;
 using LostPolygon.AndroidBluetoothMultiplayer;
 using UnityEngine;
 using UnityEngine.UI;
@@ -5,7 +6,8 @@ using Xunit;
 
 public class MultiPlayerTests : Play
 {
-	const string Me = "00:1A:7D:DA:71:13", Peer = "AA:BB:CC:DD:EE:FF", Other = "11:22:33:44:55:66";
+	const string Me = "00:1A:7D:DA:71:13", Peer = "AA:BB:CC:DD:EE:FF", Other = "11:22:33:44:55:66",
+		Third = "22:22:33:44:55:66", Fourth = "33:22:33:44:55:66";
 
 	static string TextOf(string name) => Get<Text>(name).text;
 	static Button Button(string name) => Get<Button>(name);
@@ -83,6 +85,28 @@ public class MultiPlayerTests : Play
 		Run("peer join " + Peer + " Pixel Bob", "peer join " + Other + " Nokia", "peer leave " + Peer, "step 60");
 		Assert.Equal("Player1\nPlayer3\n", TextOf("Username"));
 		Assert.Equal(Me + "\n" + Other + "\n", TextOf("Mac"));
+	}
+
+	[Fact]
+	public void A_full_lobby_opens_again_when_a_phone_leaves_and_names_and_lives_keep_to_their_phones()
+	{
+		Lobby("Create");
+		Run("peer join " + Peer + " Pixel Bob", "peer join " + Other + " Nokia", "peer join " + Third + " Moto Cy",
+			"peer leave " + Peer, "peer join " + Fourth + " Sony Dan", "step 60");
+		Assert.Equal("Player1\nPlayer3\nCy\nDan\n", TextOf("Username"));
+		Run("press StartGame", "step 2", "peer leave " + Fourth);
+		Assert.Contains(@"rpc AllBuffered: RPCGame_UpdateLifes(11, \n\n\n--------------------\n)", Output);
+	}
+
+	[Fact]
+	public void Names_keep_to_their_phones_when_they_come_late_twice_or_never()
+	{
+		Lobby("Create");
+		AndroidBluetoothMultiplayer.ClientJoins(new BluetoothDevice(Third, "Moto"));
+		AndroidBluetoothMultiplayer.ClientLeaves(new BluetoothDevice(Third, ""));
+		AndroidBluetoothMultiplayer.ClientJoins(new BluetoothDevice(Peer, "Pixel"));
+		Run("peer join " + Other + " Nokia Cy", "peer rpc RPCLobby_GetGameName Bob " + Peer, "peer rpc RPCLobby_GetGameName Bob " + Peer, "step 60");
+		Assert.Equal("Player1\nBob\nCy\n", TextOf("Username"));
 	}
 
 	[Fact]
@@ -171,6 +195,18 @@ public class MultiPlayerTests : Play
 		Assert.Equal("You lose!", TextOf("EndMessage"));
 		Assert.False(Get<Image>("Life1").enabled);
 		Assert.Contains("rpc AllBuffered: RPCGame_PlayerHasWon(" + Peer + ")", Output);
+	}
+
+	[Fact]
+	public void The_plane_goes_on_once_when_its_player_loses_the_last_life_or_leaves()
+	{
+		Lobby("Create");
+		Run("peer join " + Peer + " Pixel Bob", "peer join " + Other + " Nokia Cy", "peer join " + Third + " Moto Dan",
+			"step 60", "press StartGame", "step 2");
+		for (int i = 1; i <= 3; i++) Run("hit StrawCollider" + i, "step 60");
+		Run("peer leave " + Peer);
+		Assert.Equal(new[] { "rpc AllBuffered: RPCGame_SendPlaneTo(" + Peer + ", -2.2, 200)", "rpc AllBuffered: RPCGame_SendPlaneTo(" + Other + ", -2.2, 200)" },
+			Output.Split('\n').Where(line => line.Contains("RPCGame_SendPlaneTo")));
 	}
 
 	[Fact]

@@ -65,9 +65,9 @@ public class MultiPlayerTests : Play
 		Assert.Equal("ThisPhone\nPixel\n", TextOf("Device"));
 		Assert.True(Button("StartGame").interactable);
 
-		Run("peer join " + Other + " Nokia", "peer join 22:22:33:44:55:66 Moto Cy", "step 60");
+		Run("peer join " + Other + " Nokia", "peer join " + Third + " Moto Cy", "step 60");
 		Assert.Equal("Player1\nBob\nPlayer3\nCy\n", TextOf("Username"));
-		Run("peer join 33:22:33:44:55:66 Sony Dan");
+		Run("peer join " + Fourth + " Sony Dan");
 		Assert.Contains("this phone is not listening", Output);
 
 		Run("press StartGame", "step 2");

@@ -21,15 +21,15 @@ public class XScaleModifayer : MonoBehaviour
 	
 	public void Calculate()
     {
-		Rect OgS = PreviewScreenUtil.getObjectBounds(gameObject);
+		Rect objectBounds = PreviewScreenUtil.getObjectBounds(gameObject);
 		// XMaxSize is a percentage of screen width. For example, a width of 1080 and a value of 10
 		// give 108 pixels.
 		float XMaxPixels = ((Screen.width / 100.0f) * XMaxSize);
 	
 		// When scaleDownOnly is false, the object is scaled up or down to exactly this width.
-		if(OgS.width >= XMaxPixels || !scaleDownOnly)
+		if(objectBounds.width >= XMaxPixels || !scaleDownOnly)
 		{	
-			float XScaleFactor = XMaxPixels / OgS.width;
+			float XScaleFactor = XMaxPixels / objectBounds.width;
 			
 			transform.localScale = transform.localScale * XScaleFactor;
 		} 

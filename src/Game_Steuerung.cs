@@ -120,11 +120,11 @@ public class Game_Steuerung : MonoBehaviour {
 				plane.transform.position = last_position;
 			
 
-				if((PlayerPrefs.GetInt("Difficulty") == 1))
+				if(PlayerPrefs.GetInt("Difficulty") == 1)
 				{
 
 				}
-				else if((PlayerPrefs.GetInt("Difficulty") == 2))
+				else if(PlayerPrefs.GetInt("Difficulty") == 2)
 				{
 					// Speed rises every fifth pass since the last crash. For example, last_dead 2
 					// and durchlaeufe 7 add 20. Difficulty 1 keeps the speed fixed.
@@ -133,7 +133,7 @@ public class Game_Steuerung : MonoBehaviour {
 						plane_speed += 20;
 					}
 				}
-				else if((PlayerPrefs.GetInt("Difficulty") == 3))
+				else if(PlayerPrefs.GetInt("Difficulty") == 3)
 				{
 					if((durchlaeufe-last_dead)%3==0)
 					{

@@ -37,7 +37,7 @@ public class Straw : MonoBehaviour {
 
 		for(int i = 0; i<3; i++)
 		{
-			strawbales[lifes + (i)*3].SetActive(false);
+			strawbales[lifes + i*3].SetActive(false);
 		}
 
 		switch(lifes)

@@ -110,7 +110,7 @@ public static class BluetoothController {
 			AndroidBluetoothMultiplayer.StopListening();
         	AndroidBluetoothMultiplayer.Stop();
 			
-			if(connected_names != null){
+			if(connected_devices != null){
 				connected_devices.Clear();
 			}
 			
